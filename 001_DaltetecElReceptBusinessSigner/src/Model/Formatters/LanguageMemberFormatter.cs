@@ -1,0 +1,21 @@
+using Aquasoft.Core.UI.Metadata;
+using Aquasoft.Core.UI.Metadata.Formatting;
+using Daltetec.ElRecept.Business.Signer.Model;
+
+namespace Daltetec.ElRecept.Business.Signer.Model.Formatters
+{
+    /// <summary>
+    /// класс для языка
+    /// </summary>
+    public class LanguageMemberFormatter : EnumFormatter
+    {
+        /// <summary>
+        /// Adds nothing; all formatting comes from EnumFormatter.
+        /// </summary>
+        static LanguageMemberFormatter()
+        {
+
+
+        }
+    }
+}

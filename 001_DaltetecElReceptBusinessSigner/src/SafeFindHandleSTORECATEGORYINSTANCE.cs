@@ -1,0 +1,7 @@
+public class SafeFindHandleSTORECATEGORYINSTANCE
+{
+	/// <summary>
+	/// Defaults to false until something sets it.
+	/// </summary>
+	internal static bool isEnabled;
+} // SafeFindHandleSTORECATEGORYINSTANCE
