@@ -32,7 +32,7 @@ namespace Daltetec.ElRecept.Business.Signer
                 new System.Globalization.CultureInfo(lang);
 		}
 
-        private static string ConfigureLocalLog()
+        public static string ConfigureLogging()
         {
             // In development the configured log location is kept and null is returned, so callers
             // must accept a null path.
@@ -55,7 +55,7 @@ namespace Daltetec.ElRecept.Business.Signer
             return logPath;
         }
 
-		private static string GetLocalLogPath()
+		public static string GetLocalLogPath()
 		{
 			var temp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), @"Sollaren s.r.o\E-recept Signer\Log");
 			// The log folder must exist before the appender opens its file. This call does nothing

@@ -8,14 +8,14 @@ namespace Daltetec.ElRecept.Business.Signer.Model
 {
     public class ViewData
     {
-        ViewDataLocalizableText header;
+        ViewDataLocalizableText description;
         byte[] logo;
         ViewDataTab[] tabs;
 
-        public ViewDataLocalizableText Header
+        public ViewDataLocalizableText Description
         {
-            get { return header; }
-            set { header = value; }
+            get { return description; }
+            set { description = value; }
         }
 
         public byte[] Logo
@@ -66,7 +66,7 @@ namespace Daltetec.ElRecept.Business.Signer.Model
     [Aquasoft.Core.UI.Metadata.Attributes.ResourceEntityUIMetadata(Cultures="en")]
     public class ViewDataItem
     {
-        ViewDataLocalizableText label;
+        ViewDataLocalizableText caption;
         /// <summary>
         /// Typed as Object, so the deserialized value's runtime type depends on the JSON token and
         /// any converter used.
@@ -75,11 +75,13 @@ namespace Daltetec.ElRecept.Business.Signer.Model
         ViewDataValueType type;
         string key;
         int? textStyle;
+        int? colspan;
+        string format;
 
-        public ViewDataLocalizableText Label
+        public ViewDataLocalizableText Caption
         {
-            get { return label; }
-            set { label = value; }
+            get { return caption; }
+            set { caption = value; }
         }
 
         public Object Value
@@ -105,11 +107,39 @@ namespace Daltetec.ElRecept.Business.Signer.Model
             get { return textStyle; }
             set { textStyle = value; }
         }
+
+        /// <summary>
+        /// How many columns the item spans in its tab; null means one.
+        /// </summary>
+        public int? Colspan
+        {
+            get { return colspan; }
+            set { colspan = value; }
+        }
+
+        /// <summary>
+        /// A composite format string for the value, e.g. "BMI: {0}"; null leaves the value to the
+        /// default formatting.
+        /// </summary>
+        public string Format
+        {
+            get { return format; }
+            set { format = value; }
+        }
     }
 
     public class ViewDataLocalizableText
     {
         ViewDataLocalizableTextItem[] texts;
+
+        public ViewDataLocalizableText()
+        {
+        }
+
+        public ViewDataLocalizableText(ViewDataLocalizableTextItem[] texts)
+        {
+            this.texts = texts;
+        }
 
         public ViewDataLocalizableTextItem[] Texts
         {
@@ -142,6 +172,16 @@ namespace Daltetec.ElRecept.Business.Signer.Model
         string lang;
         string text;
 
+        public ViewDataLocalizableTextItem()
+        {
+        }
+
+        public ViewDataLocalizableTextItem(string text, string lang)
+        {
+            this.text = text;
+            this.lang = lang;
+        }
+
         public string Lang
         {
             get { return lang; }
@@ -157,13 +197,13 @@ namespace Daltetec.ElRecept.Business.Signer.Model
 
     public class ViewDataTab
     {
-        ViewDataLocalizableText header;
+        ViewDataLocalizableText title;
         ViewDataItem[] items;
 
-        public ViewDataLocalizableText Header
+        public ViewDataLocalizableText Title
         {
-            get { return header; }
-            set { header = value; }
+            get { return title; }
+            set { title = value; }
         }
 
         public ViewDataItem[] Items

@@ -15,7 +15,7 @@ namespace Daltetec.ElRecept.Business.Signer.Model
         /// <summary>
         /// Store value is number
         /// </summary>
-        Numeric = 1,
+        Number = 1,
         /// <summary>
         /// Store value is date
         /// </summary>
