@@ -82,7 +82,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         {
                             // Exceptions are routed to OnError instead of escaping Invoke and
                             // killing the socket handler.
-                            OnError(new ErrorEventArgs(ex.Message, ex));
+                            Error(ex.Message, ex);
                         }
                     }));
                 return;
@@ -101,7 +101,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         }
                         catch (Exception ex)
                         {
-                            OnError(new ErrorEventArgs(ex.Message, ex));
+                            Error(ex.Message, ex);
                         }
                     }));
                 return;
@@ -120,7 +120,7 @@ namespace Daltetec.ElRecept.Signer.Server
                         }
                         catch (Exception ex)
                         {
-                            OnError(new ErrorEventArgs(ex.Message, ex));
+                            Error(ex.Message, ex);
                         }
                     }));
             }

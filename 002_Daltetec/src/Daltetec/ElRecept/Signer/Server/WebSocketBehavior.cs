@@ -2,6 +2,7 @@ using System;
 using System.Windows;
 using Aquasoft.Core.Aspects;
 using Aquasoft.Core.Logging;
+using Aquasoft.Core.Logging.Attributes;
 using Newtonsoft.Json;
 using Daltetec.ElRecept.Business.Signer.Resources;
 using Daltetec.ElRecept.Business.Signer.Resources.Exceptions;
@@ -18,6 +19,11 @@ namespace Daltetec.ElRecept.Signer.Server
     public abstract class WebSocketBehavior : WebSocketSharp.Server.WebSocketBehavior
     {
         private static readonly object log = LoggingService.Service.CreateLogger(typeof(WebSocketBehavior));
+
+        protected WebSocketBehavior()
+        {
+            OriginValidator = ValidateRequestOrigin;
+        }
 
         [Log]
         private static bool ValidateRequestOrigin(string header)
@@ -42,11 +48,10 @@ namespace Daltetec.ElRecept.Signer.Server
                 || origin.Host.EndsWith(".sellanor.gov.cz", StringComparison.OrdinalIgnoreCase);
         }
 
-        protected void BaseOnMessage(MessageEventArgs e)
+        protected override void OnMessage(MessageEventArgs e)
         {
-            OnMessage(e);
-            // The client-connected timer is reset only after OnMessage returns; if OnMessage
-            // throws, the reset is skipped.
+            base.OnMessage(e);
+            // Every message restarts the client-connected timer before the behavior handles it.
             WpfClientInitializer.Current.ResetTimerClientConnected();
         }
 

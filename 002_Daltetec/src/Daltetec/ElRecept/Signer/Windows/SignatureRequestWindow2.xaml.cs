@@ -84,7 +84,7 @@ namespace Daltetec.ElRecept.Signer.Windows
             // GetTempFileName already creates an empty file; appending ".pdf" writes a second file
             // so the shell opens it with the PDF viewer, leaving the first one behind.
             var tempFileName = Path.GetTempFileName() + ".pdf";
-            File.WriteAllBytes(tempFileName, ViewModel.PdfData);
+            File.WriteAllBytes(tempFileName, ViewModel.Data);
             var process = System.Diagnostics.Process.Start(tempFileName);
             // Process.Start can return null when the shell hands the file to an already running
             // viewer; then the temp file is not deleted.
