@@ -43,7 +43,7 @@ namespace Daltetec.ElRecept.Signer.Model
         /// <summary>
         /// The signer's names from the given name and surname of the certificate's subject.
         /// </summary>
-        public static CertificateInfo CreateCertificateInfo(X509Certificate2 certificate)
+        internal static CertificateInfo CreateCertificateInfo(X509Certificate2 certificate)
         {
             var subject = DotNetUtilities.FromX509Certificate(certificate).SubjectDN;
             return new CertificateInfo
