@@ -99,8 +99,9 @@ namespace Daltetec.ElRecept.Signer.Initialization
         {
             options.Language = lang;
             options.Save();
-            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = new CultureInfo(lang);
-            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = new CultureInfo(lang);
+            var culture = new CultureInfo(lang);
+            CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = culture;
+            Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = culture;
         }
 
         private void OnTimerClientConnectedElapsed(object state)
