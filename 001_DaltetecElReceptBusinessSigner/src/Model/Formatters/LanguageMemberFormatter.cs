@@ -7,15 +7,7 @@ namespace Daltetec.ElRecept.Business.Signer.Model.Formatters
     /// <summary>
     /// класс для языка
     /// </summary>
-    public class LanguageMemberFormatter : EnumFormatter
+    public partial class LanguageMemberFormatter : EnumFormatter
     {
-        /// <summary>
-        /// Adds nothing; all formatting comes from EnumFormatter.
-        /// </summary>
-        static LanguageMemberFormatter()
-        {
-
-
-        }
     }
 }

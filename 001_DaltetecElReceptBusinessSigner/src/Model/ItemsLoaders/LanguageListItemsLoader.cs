@@ -8,7 +8,7 @@ namespace Daltetec.ElRecept.Business.Signer.Model.ItemsLoaders
     /// Builds list items for language values. All three helpers use the value's ToString text as
     /// the item key, so items differ only in caption.
     /// </summary>
-    public class LanguageListItemsLoader : EnumItemsLoader
+    public partial class LanguageListItemsLoader : EnumItemsLoader
     {
         private static ListItem CreateFormattedItem(object value, Type enumType)
         {
@@ -27,10 +27,6 @@ namespace Daltetec.ElRecept.Business.Signer.Model.ItemsLoaders
         private static ListItem CreateResourceCaptionItem(object value, EnumUIMetadata enumMetadata, MemberUIMetadata memberMetadata)
         {
             return new ListItem((object)value.ToString(), ((UIMetadata)enumMetadata).GetCaption(((UIMetadata)memberMetadata).ResourceMode));
-        }
-
-        static LanguageListItemsLoader()
-        {
         }
     }
 }
