@@ -85,7 +85,7 @@ namespace Daltetec.ElRecept.Signer.Windows
             // so the shell opens it with the PDF viewer, leaving the first one behind.
             var tempFileName = Path.GetTempFileName() + ".pdf";
             File.WriteAllBytes(tempFileName, ViewModel.Data);
-            var process = System.Diagnostics.Process.Start(tempFileName);
+            var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(tempFileName) { UseShellExecute = true });
             // Process.Start can return null when the shell hands the file to an already running
             // viewer; then the temp file is not deleted.
             if (process != null)

@@ -35,7 +35,7 @@ namespace Lornemex.Sellanor.Clients.Signer {
         
         private void MenuItemLog_OnClick(object sender, System.Windows.RoutedEventArgs e)
         {
-            System.Diagnostics.Process.Start( Daltetec.ElRecept.Business.Signer.WpfClientInitializerBase.GetLocalLogPath() );
+            System.Diagnostics.Process.Start( new System.Diagnostics.ProcessStartInfo( Daltetec.ElRecept.Business.Signer.WpfClientInitializerBase.GetLocalLogPath() ) { UseShellExecute = true } );
         }
         
         private void MenuItemCzech_OnClick(object sender, System.Windows.RoutedEventArgs e)
