@@ -81,18 +81,22 @@ namespace Daltetec.ElRecept.Signer.Windows
 
         private void PdfButton_OnClick(object sender, RoutedEventArgs e)
         {
-            // GetTempFileName already creates an empty file; appending ".pdf" writes a second file
-            // so the shell opens it with the PDF viewer, leaving the first one behind.
-            var tempFileName = Path.GetTempFileName() + ".pdf";
+            // A data request has no PDF to show.
+            if (ViewModel.Data == null)
+                return;
+            // A new name ending in ".pdf", so the shell opens the file with the PDF viewer.
+            var tempFileName = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".pdf");
             File.WriteAllBytes(tempFileName, ViewModel.Data);
             var process = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(tempFileName) { UseShellExecute = true });
             // Process.Start can return null when the shell hands the file to an already running
-            // viewer; then the temp file is not deleted.
+            // viewer; then the temp file is deleted when the dialog closes, unless the viewer holds it.
             if (process != null)
             {
                 process.EnableRaisingEvents = true;
                 process.Exited += (o, args) => File.Delete(tempFileName);
             }
+            else
+                Closed += (o, args) => { try { File.Delete(tempFileName); } catch (IOException) { } };
         }
     }
 
