@@ -13,12 +13,12 @@ namespace Daltetec.ElRecept.Business.Signer.Model.ItemsLoaders
         private static ListItem CreateFormattedItem(object value, Type enumType)
         {
             // The "G" format gives the member name, or its number if no member matches.
-            return new ListItem((object)value.ToString(), Enum.Format(enumType, value, "G"));
+            return new ListItem(value.ToString(), Enum.Format(enumType, value, "G"));
         }
 
         private static ListItem CreateCaptionItem(object value, EnumUIMetadata enumMetadata)
         {
-            return new ListItem((object)value.ToString(), ((UIMetadata)enumMetadata).Caption);
+            return new ListItem(value.ToString(), enumMetadata.Caption);
         }
 
         /// <summary>
@@ -26,7 +26,7 @@ namespace Daltetec.ElRecept.Business.Signer.Model.ItemsLoaders
         /// </summary>
         private static ListItem CreateResourceCaptionItem(object value, EnumUIMetadata enumMetadata, MemberUIMetadata memberMetadata)
         {
-            return new ListItem((object)value.ToString(), ((UIMetadata)enumMetadata).GetCaption(((UIMetadata)memberMetadata).ResourceMode));
+            return new ListItem(value.ToString(), enumMetadata.GetCaption(memberMetadata.ResourceMode));
         }
     }
 }
