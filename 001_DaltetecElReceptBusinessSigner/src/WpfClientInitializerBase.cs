@@ -57,11 +57,11 @@ namespace Daltetec.ElRecept.Business.Signer
 
 		public static string GetLocalLogPath()
 		{
-			var temp = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), @"Sollaren s.r.o\E-recept Signer\Log");
+			var logPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), @"Sollaren s.r.o\E-recept Signer\Log");
 			// The log folder must exist before the appender opens its file. This call does nothing
 			// if the folder is already there.
-			Directory.CreateDirectory(temp);
-            return temp;
+			Directory.CreateDirectory(logPath);
+            return logPath;
 		}
     }
 }

@@ -34,11 +34,9 @@ namespace Daltetec.ElRecept.Business.Signer.Model
         /// Decodes the bytes as UTF-8 before parsing; a null array throws, and JSON "null" yields a
         /// null result.
         /// </summary>
-        public static ViewData DeserializeViewData(byte[] json_bytes)
+        public static ViewData DeserializeViewData(byte[] jsonBytes)
         {
-            string result = Encoding.UTF8.GetString(json_bytes);
-            var data = JsonConvert.DeserializeObject<ViewData>(result);
-            return data;
+            return JsonConvert.DeserializeObject<ViewData>(Encoding.UTF8.GetString(jsonBytes));
         }
     }
 

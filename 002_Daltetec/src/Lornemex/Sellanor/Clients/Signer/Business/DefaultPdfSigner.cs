@@ -62,7 +62,6 @@ namespace Lornemex.Sellanor.Clients.Signer.Business
         [Assert]
         public virtual byte[] Sign(byte[] pdfDocumentData, int cisloStranky)
         {
-            var result = default(byte[]);
             using (var preSignInputStream = new MemoryStream(pdfDocumentData))
             using (var pdfReader = new PdfReader(preSignInputStream))
             using (MemoryStream outStream = new MemoryStream())
@@ -71,10 +70,8 @@ namespace Lornemex.Sellanor.Clients.Signer.Business
                 // whole output.
                 this.Sign(pdfReader, outStream, cisloStranky);
                 outStream.Flush();
-                result = outStream.ToArray();
+                return outStream.ToArray();
             }
-
-            return result;
         }
 
         [Log]
