@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using Aquasoft.Core.Aspects;
+using Aquasoft.Core.Logging.Attributes;
 using Daltetec.ElRecept.Business.Signer.Properties;
 using log4net;
 using log4net.Appender;
@@ -12,10 +14,7 @@ namespace Daltetec.ElRecept.Business.Signer
     {
         protected Options options;
 
-        [Aquasoft.Core.Logging.Attributes.LogAttribute(
-            LoggingStages =
-                Aquasoft.Core.Aspects.MethodBoundaryStage.OnEntry | Aquasoft.Core.Aspects.MethodBoundaryStage.OnSuccess |
-                Aquasoft.Core.Aspects.MethodBoundaryStage.OnException | Aquasoft.Core.Aspects.MethodBoundaryStage.OnExit)]
+        [Log(LoggingStages = MethodBoundaryStage.Entry | MethodBoundaryStage.Success | MethodBoundaryStage.Exception | MethodBoundaryStage.Exit)]
         public virtual void Init(string[] args)
         {
             options = Options.LoadOptions();

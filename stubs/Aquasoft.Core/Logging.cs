@@ -7,22 +7,14 @@ using log4net.Config;
 
 namespace Aquasoft.Core.Aspects
 {
-    /// <summary>
-    /// The framework names each stage in two ways; both names give the same value.
-    /// </summary>
     [Flags]
     public enum MethodBoundaryStage
     {
         None = 0,
-        OnEntry = 1,
-        Entry = OnEntry,
-        OnSuccess = 2,
-        Success = OnSuccess,
-        OnException = 4,
-        Exception = OnException,
-        Error = OnException,
-        OnExit = 8,
-        Exit = OnExit,
+        Entry = 1,
+        Success = 2,
+        Exception = 4,
+        Exit = 8,
     }
 }
 

@@ -39,7 +39,7 @@ namespace Daltetec.ElRecept.Signer.Initialization
             _argument = argument;
         }
 
-        [Log(LoggingStages = MethodBoundaryStage.Entry | MethodBoundaryStage.Exit | MethodBoundaryStage.Success | MethodBoundaryStage.Error)]
+        [Log(LoggingStages = MethodBoundaryStage.Entry | MethodBoundaryStage.Exit | MethodBoundaryStage.Success | MethodBoundaryStage.Exception)]
         public ArgumentsParser Parse()
         {
             // Every occurrence of the prefix is removed, not only a leading one, so the remainder
