@@ -1,5 +1,6 @@
 using Aquasoft.Core.Aspects;
 using System;
+using System.Net;
 using Aquasoft.Core.Logging.Attributes;
 
 namespace Daltetec.ElRecept.Signer.Initialization
@@ -79,7 +80,7 @@ namespace Daltetec.ElRecept.Signer.Initialization
             }
 
             // A missing port stays 0 and is rejected here, as is anything above 65535.
-            if (ServerPort <= 0 || ServerPort > 65535)
+            if (ServerPort <= 0 || ServerPort > IPEndPoint.MaxPort)
                 throw new ApplicationException("Invalid port specified.");
 
             if (string.IsNullOrEmpty(RequestGuid))
