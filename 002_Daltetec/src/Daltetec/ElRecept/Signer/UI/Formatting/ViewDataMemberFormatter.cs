@@ -10,7 +10,7 @@ namespace Daltetec.ElRecept.Signer.UI.Formatting
         private readonly ViewDataItem viewDataItem;
 
         [Assert()]
-        public ViewDataMemberFormatter(Daltetec.ElRecept.Business.Signer.Model.ViewDataItem viewDataItem)
+        public ViewDataMemberFormatter(ViewDataItem viewDataItem)
         {
             this.viewDataItem = viewDataItem;
         }
